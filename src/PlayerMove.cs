@@ -559,9 +559,8 @@ public class PlayerMove : MonoBehaviour {
 				}
 			}
 			if (other.gameObject.tag == "Finish") { //Level done
-				// Finishing reloads the current level instead of loading the next; F2 is the only
-				// path here to level +1.
-				Application.LoadLevel(Application.loadedLevel);
+				// Finishing loads the next level, as F2 does.
+				Application.LoadLevel(Application.loadedLevel + 1);
 			}
 		}
 	}
