@@ -135,7 +135,7 @@ namespace UnityEngine {
 	/// <summary>What the host holds in this frame: key names, and "mouse 0" / "mouse 1" for the buttons.</summary>
 	public static class Input {
 		public static HashSet<string> held = new HashSet<string> ();
-		internal static HashSet<string> heldBefore = new HashSet<string> ();
+		public static HashSet<string> heldBefore = new HashSet<string> ();
 		public static Vector3 mousePosition;
 
 		public static bool GetKey (string name) {
