@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine {
 	/// <summary>The host's side of the engine: the running scene, the level builders and one frame at a time.</summary>
@@ -12,7 +13,7 @@ namespace UnityEngine {
 		public static Dictionary<int, Action> levels = new Dictionary<int, Action> ();
 		internal static List<GameObject> removed = new List<GameObject> ();
 		internal static int? levelToLoad;
-		static List<KeyValuePair<float, IEnumerator>> waiting = new List<KeyValuePair<float, IEnumerator>> ();
+		static List<(float time, IEnumerator routine)> waiting = new List<(float, IEnumerator)> ();
 		static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)> ();
 
 		/// <summary>Takes an object that the host built out of the scene, to be copied in by Instantiate.</summary>
@@ -39,52 +40,46 @@ namespace UnityEngine {
 
 		internal static void Resume (IEnumerator routine) {
 			if (routine.MoveNext ()) {
-				WaitForSeconds wait = routine.Current as WaitForSeconds;
-				waiting.Add (new KeyValuePair<float, IEnumerator> (Time.time + (wait == null ? 0 : wait.seconds), routine));
+				waiting.Add ((Time.time + ((routine.Current as WaitForSeconds)?.seconds ?? 0), routine));
 			}
 		}
 
-		static IEnumerable<MonoBehaviour> Scripts (GameObject obj) {
-			return obj.components.OfType<MonoBehaviour> ().Where (s => s.enabled).ToArray ();
+		/// <summary>Calls a script's method by name, private ones too, with the value or without where it takes none.</summary>
+		internal static void Call (MonoBehaviour script, string methodName, object value = null) {
+			MethodInfo method = script.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			method?.Invoke (script, method.GetParameters ().Length == 0 ? null : new object[] { value });
+		}
+
+		static IEnumerable<MonoBehaviour> Scripts () {
+			return objects.Where (o => o.active).SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (s => s.enabled).ToArray ();
 		}
 
 		/// <summary>One frame: Start and Update, due coroutines, trigger messages, OnGUI, then removals and a pending level load.</summary>
 		public static void Frame () {
 			Time.time += Time.deltaTime;
 			Time.frameCount++;
-			foreach (GameObject obj in objects.ToArray ()) {
-				foreach (MonoBehaviour script in Scripts (obj)) {
-					if (!script.started && obj.active) {
-						script.started = true;
-						Call (script, "Start");
-					}
-					Call (script, "Update");
+			foreach (MonoBehaviour script in Scripts ()) {
+				if (!script.started) {
+					script.started = true;
+					Call (script, "Start");
 				}
+				Call (script, "Update");
 			}
-			foreach (KeyValuePair<float, IEnumerator> due in waiting.Where (w => w.Key <= Time.time + 0.0001f).ToArray ()) {
+			foreach ((float time, IEnumerator routine) due in waiting.Where (w => w.time <= Time.time + 0.0001f).ToArray ()) {
 				waiting.Remove (due);
-				Resume (due.Value);
+				Resume (due.routine);
 			}
 			Triggers ();
-			foreach (GameObject obj in objects.ToArray ()) {
-				foreach (MonoBehaviour script in Scripts (obj)) {
-					Call (script, "OnGUI");
-				}
+			foreach (MonoBehaviour script in Scripts ()) {
+				Call (script, "OnGUI");
 			}
 			objects.RemoveAll (removed.Contains);
 			removed.Clear ();
 			Input.heldBefore = new HashSet<string> (Input.held);
-			if (levelToLoad != null) {
-				int level = levelToLoad.Value;
-				levelToLoad = null;
-				Load (level);
-			}
-		}
-
-		static void Call (MonoBehaviour script, string methodName) {
-			System.Reflection.MethodInfo method = script.GetType ().GetMethod (methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-			if (method != null && script.gameObject.active) {
-				method.Invoke (script, null);
+			int? level = levelToLoad;
+			levelToLoad = null;
+			if (level != null) {
+				Load (level.Value);
 			}
 		}
 
@@ -100,10 +95,8 @@ namespace UnityEngine {
 					}
 				}
 			}
-			foreach ((GameObject a, GameObject b) in touching.Where (pair => !now.Contains (pair)).ToArray ()) {
-				if (Present (a) && Present (b)) {
-					Send (a, b, "OnTriggerExit");
-				}
+			foreach ((GameObject a, GameObject b) in touching.Where (pair => !now.Contains (pair) && Present (pair.Item1) && Present (pair.Item2)).ToArray ()) {
+				Send (a, b, "OnTriggerExit");
 			}
 			touching = now;
 		}
@@ -117,7 +110,7 @@ namespace UnityEngine {
 			b.SendMessage (message, a.GetComponent<Collider> ());
 		}
 
-		internal static bool Overlap (Transform a, Transform b) {
+		static bool Overlap (Transform a, Transform b) {
 			return Math.Abs (a.position.x - b.position.x) * 2 < a.localScale.x + b.localScale.x
 				&& Math.Abs (a.position.y - b.position.y) * 2 < a.localScale.y + b.localScale.y
 				&& Math.Abs (a.position.z - b.position.z) * 2 < a.localScale.z + b.localScale.z;

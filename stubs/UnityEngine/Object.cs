@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine {
@@ -93,14 +94,10 @@ namespace UnityEngine {
 			return Engine.objects.Find (o => o.tag == tag && o.active);
 		}
 
-		/// <summary>Calls the method of that name on each script of this object, private ones too,
-		/// with the value or without where the method takes none.</summary>
+		/// <summary>Calls the method of that name on each script of this object.</summary>
 		public void SendMessage (string methodName, object value = null) {
-			foreach (Component part in components.ToArray ()) {
-				MethodInfo method = part.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (part is MonoBehaviour && method != null) {
-					method.Invoke (part, method.GetParameters ().Length == 0 ? null : new object[] { value });
-				}
+			foreach (MonoBehaviour script in components.OfType<MonoBehaviour> ().ToArray ()) {
+				Engine.Call (script, methodName, value);
 			}
 		}
 	}

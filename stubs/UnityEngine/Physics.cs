@@ -1,6 +1,7 @@
 // A plain stand-in for the engine, which can't be had here: bodies, colliders, rays and the camera.
 // No physics simulation: a body only keeps its velocity and constraints.
 using System;
+using System.Linq;
 
 namespace UnityEngine {
 	[Flags]
@@ -54,33 +55,26 @@ namespace UnityEngine {
 			hitInfo = new RaycastHit ();
 			float nearest = maxDistance;
 			bool found = false;
-			foreach (GameObject obj in Engine.objects) {
-				if (!obj.active || !obj.GetComponent<Collider> () || ((1 << obj.layer) & layerMask) == 0) {
-					continue;
-				}
-				float enter = 0, leave = float.MaxValue;
-				float[] origin = { ray.origin.x, ray.origin.y, ray.origin.z }, direction = { ray.direction.x, ray.direction.y, ray.direction.z };
-				float[] centre = { obj.transform.position.x, obj.transform.position.y, obj.transform.position.z };
-				float[] size = { obj.transform.localScale.x, obj.transform.localScale.y, obj.transform.localScale.z };
-				for (int axis = 0; axis < 3; axis++) {
-					float low = centre [axis] - size [axis] / 2, high = centre [axis] + size [axis] / 2;
-					if (Math.Abs (direction [axis]) < 1e-6f) {
-						if (origin [axis] < low || origin [axis] > high) {
-							leave = -1;
-						}
-						continue;
-					}
-					float t1 = (low - origin [axis]) / direction [axis], t2 = (high - origin [axis]) / direction [axis];
-					enter = Math.Max (enter, Math.Min (t1, t2));
-					leave = Math.Min (leave, Math.Max (t1, t2));
-				}
-				if (enter <= leave && enter <= nearest) {
+			foreach (GameObject obj in Engine.objects.Where (o => o.active && o.GetComponent<Collider> () && ((1 << o.layer) & layerMask) != 0)) {
+				Vector3 low = obj.transform.position + obj.transform.localScale * -0.5f, high = obj.transform.position + obj.transform.localScale * 0.5f;
+				float enter = 0, leave = nearest;
+				Slab (ray.origin.x, ray.direction.x, low.x, high.x, ref enter, ref leave);
+				Slab (ray.origin.y, ray.direction.y, low.y, high.y, ref enter, ref leave);
+				Slab (ray.origin.z, ray.direction.z, low.z, high.z, ref enter, ref leave);
+				if (enter <= leave) {
 					nearest = enter;
 					found = true;
 					hitInfo.point = ray.origin + ray.direction * enter;
 				}
 			}
 			return found;
+		}
+
+		/// <summary>Narrows the ray's stretch inside a box to where it lies between low and high on one axis.</summary>
+		static void Slab (float origin, float direction, float low, float high, ref float enter, ref float leave) {
+			float t1 = (low - origin) / direction, t2 = (high - origin) / direction;
+			enter = Math.Max (enter, Math.Min (t1, t2));
+			leave = Math.Min (leave, Math.Max (t1, t2));
 		}
 	}
 
