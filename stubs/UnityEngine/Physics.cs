@@ -99,7 +99,7 @@ namespace UnityEngine {
 			Vector3 view = ScreenToViewportPoint (position);
 			float height = orthographicSize * 2, width = height * Screen.width / Screen.height;
 			Quaternion turn = transform.rotation;
-			Vector3 origin = transform.position + turn.Rotate (Vector3.right) * ((view.x - 0.5f) * width) + turn.Rotate (new Vector3 (0, 1, 0)) * ((view.y - 0.5f) * height);
+			Vector3 origin = transform.position + turn.Rotate (Vector3.right) * ((view.x - 0.5f) * width) + transform.up * ((view.y - 0.5f) * height);
 			return new Ray (origin, turn.Rotate (Vector3.forward));
 		}
 	}
