@@ -37,7 +37,7 @@ public static class Program {
 	/// <summary>One typed line: the words held, then how many frames (1 where no number is given).</summary>
 	public static string Play (string line) {
 		List<string> words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries).ToList ();
-		int frames = 1;
+		int frames;
 		if (words.Count > 0 && int.TryParse (words [words.Count - 1], out frames)) {
 			words.RemoveAt (words.Count - 1);
 		} else {
