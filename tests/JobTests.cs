@@ -184,6 +184,7 @@ public class JobTests {
 		Assert.Equal (1 - 0.8f * 0.02f, GUI.drawnColor.a, 4);
 		Assert.Equal (-1000, GUI.drawnDepth);
 		Assert.Equal (new Rect (0, 0, 1600, 900), GUI.drawnRect);
+		Assert.Same (Find ("Fader").GetComponent<SceneFader> ().fadeOutTexture, GUI.drawnTexture);
 		Program.Play (" 70");
 		Assert.Equal (0, GUI.drawnColor.a);
 		Assert.Equal (0.8f, Find ("Fader").GetComponent<SceneFader> ().BeginFade (1));
