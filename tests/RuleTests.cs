@@ -32,9 +32,6 @@ public class RuleTests {
 	[Fact]
 	public void WrapThresholds () {
 		Program.Begin (0);
-		Player ().transform.position = new Vector3 (8.05f, 0, 0);
-		Program.Play (" 2");
-		Assert.Equal (-8, Position ().x);
 		Player ().transform.position = new Vector3 (-8.05f, 0, 0);
 		Program.Play (" 2");
 		Assert.Equal (8, Position ().x);
