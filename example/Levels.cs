@@ -51,7 +51,7 @@ public static class Levels {
 	static void ThreeCharacters () {
 		Common (new Vector3 (7, 0, 0));
 		PlayerMove form = Engine.Prefab (Character ("SuperFocus", "Player", 0, true).gameObject).GetComponent<PlayerMove> ();
-		form.isSuperDude = form.isExtraGamemode = form.hasFocus = true;
+		form.isSuperDude = form.hasFocus = true;
 		form.superSphere = Sphere ("FocusSphere");
 		form.superSphere2 = Sphere ("FocusSphere2");
 		string[] names = { "Player", "Player2", "Player3" };

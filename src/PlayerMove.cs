@@ -83,8 +83,9 @@ public class PlayerMove : MonoBehaviour {
 			sleeping.SetActive(true);
 		}
 		// Super pickups replace the player with a new instance, so the Canvas status switch and
-		// the initial hop of 720 run once per spawn, not once per level.
-		if (isSuperDude == true && isExtraGamemode == false) {
+		// the initial hop of 720 run once per spawn, not once per level; the focus form takes them
+		// in its own block below.
+		if (isSuperDude == true && isExtraGamemode == false && hasFocus == false) {
 			GameObject.FindGameObjectWithTag ("Canvas").GetComponent<CanvasScriptMine> ().SwitchplayerStatusCanChange();
 			rb.AddForce(transform.up * 720);
 			if(audioRun.isPlaying == false){
