@@ -146,7 +146,7 @@ public class PlayerMove : MonoBehaviour {
 				// GetKeyDown fires one bullet per press, while holding the key only keeps turning
 				// the player toward the shot direction.
 				if(Input.GetKeyDown ("q")){
-					GameObject theBullet = Instantiate (bulletToShoot, new Vector3 (transform.position.x, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+					GameObject theBullet = Instantiate (bulletToShoot, transform.position, transform.rotation) as GameObject;
 					theBullet.GetComponent<ChangeTagAfter>().direction = 0;
 					theBullet.GetComponent<ChangeTagAfter>().whoShotIt = this.gameObject;
 				}
@@ -154,7 +154,7 @@ public class PlayerMove : MonoBehaviour {
 			//rechts
 			} else if (canShoot == true && Input.GetKey("e")) {
 				if(Input.GetKeyDown ("e")){
-					GameObject theBullet = Instantiate (bulletToShoot, new Vector3 (transform.position.x, transform.position.y, transform.position.z), transform.rotation) as GameObject;
+					GameObject theBullet = Instantiate (bulletToShoot, transform.position, transform.rotation) as GameObject;
 					theBullet.GetComponent<ChangeTagAfter>().direction = 1;
 					theBullet.GetComponent<ChangeTagAfter>().whoShotIt = this.gameObject;
 				}
@@ -523,7 +523,7 @@ public class PlayerMove : MonoBehaviour {
 
 			if(other.gameObject.tag == "4Directions" && canMove4Directions == false){
 				Destroy(other.gameObject);
-				GameObject theDirecGuy = Instantiate (DirectionGuy, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+				Instantiate (DirectionGuy, gameObject.transform.position, gameObject.transform.rotation);
 				// Pickups swap prefabs: the new instance takes over and this object is destroyed,
 				// so no code after this runs against a live player.
 				Destroy(this.gameObject);
@@ -531,14 +531,14 @@ public class PlayerMove : MonoBehaviour {
 			if(other.gameObject.tag == "SuperPlayer"){
 				if(CanBePlayed == true){
 					Destroy(other.gameObject);
-					GameObject theDirecGuy = Instantiate (SuperPlayer, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+					Instantiate (SuperPlayer, gameObject.transform.position, gameObject.transform.rotation);
 					Destroy(this.gameObject);
 				}
 			}
 			if(other.gameObject.tag == "SuperFocus"){
 				if(CanBePlayed == true){
 					Destroy(other.gameObject);
-					GameObject theDirecGuy = Instantiate (SuperFocus, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+					Instantiate (SuperFocus, gameObject.transform.position, gameObject.transform.rotation);
 					Destroy(this.gameObject);
 				}
 			}
