@@ -68,7 +68,7 @@ public class PlayerMove : MonoBehaviour {
 			audioJump.clip = runningClipsNormal[Random.Range (0, runningClipsNormal.Length)]; //Voreinstellung des Clips
 		}
 
-		Camera.main.gameObject.GetComponent<Fisheye>().enabled = true;
+		Camera.main.GetComponent<Fisheye>().enabled = true;
 		//level with decreased screen
 		Camera.main.GetComponent<Fisheye>().strengthX = 0.8f;
 		Camera.main.GetComponent<Fisheye>().strengthY = 0.8f;
@@ -102,7 +102,7 @@ public class PlayerMove : MonoBehaviour {
 			}
 			// The focus form wraps at plus or minus 14 instead of 8, so the camera widens to fit
 			// the larger play area.
-			Camera.main.GetComponent<Camera>().orthographicSize = 10;
+			Camera.main.orthographicSize = 10;
 		}
 	}
 	
