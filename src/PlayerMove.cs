@@ -32,7 +32,7 @@ public class PlayerMove : MonoBehaviour {
 	public bool canMove4Directions;			//ja, er will nach w + s bewegt werden, kein goto link zur animation
 	public GameObject DirectionGuy;
 	public LayerMask mask;
-	float temp, temp2;
+	float clickXDistance, clickZOffset;
 
 	//level 18 portal
 	public bool dontUsePortal;
@@ -291,18 +291,18 @@ public class PlayerMove : MonoBehaviour {
 
 						// Absolute x distance between player and click point, e.g. player 1.0 and
 						// click 1.15 gives 0.15, which counts as above or below.
-						temp = PlayerXPos - clickXPos;
-						if(temp < 0){
-							temp = -1 * temp;
+						clickXDistance = PlayerXPos - clickXPos;
+						if(clickXDistance < 0){
+							clickXDistance = -1 * clickXDistance;
 						}
 
 						// Negative when the click is farther along +z, which the next check reads
 						// as up; e.g. 2 - 6 = -4.
-						temp2 = gameObject.transform.position.z - raycasted.point.z; //2 negativ -4
+						clickZOffset = gameObject.transform.position.z - raycasted.point.z; //2 negativ -4
 					}
 
 					//hoch
-					if(temp < 0.2f && temp2 < -0.2f){
+					if(clickXDistance < 0.2f && clickZOffset < -0.2f){
 						//nach oben bewegen, w
 						transform.position += Vector3.forward * Time.deltaTime * MoveSpeed;
 						animator.SetInteger ("Anim", 1);
@@ -315,7 +315,7 @@ public class PlayerMove : MonoBehaviour {
 							audioRun.Play();
 						}
 					//runter
-					} else if(temp < 0.2f && temp2 > 0.2f){
+					} else if(clickXDistance < 0.2f && clickZOffset > 0.2f){
 						//nach unten bewegen, s
 						transform.position += Vector3.back * Time.deltaTime * MoveSpeed;
 						animator.SetInteger ("Anim", 1);
