@@ -26,7 +26,7 @@ public class PlayerMove : MonoBehaviour {
 	public int ReihenfolgeBei3;
 	public bool isSuperDude, isExtraGamemode, hasFocus;
 	bool jumpAgain = true; //jump delay
-	Vector3 oldclick, tempVec;
+	Vector3 oldclick;
 
 	//4 Directions
 	public bool canMove4Directions;			//ja, er will nach w + s bewegt werden, kein goto link zur animation
