@@ -25,8 +25,8 @@ public class SceneFader : MonoBehaviour {
 	/// <summary>
 	/// Returns fadeSpeed so a caller can wait that long before loading a scene.
 	/// </summary>
-	public float BeginFade(int dircetion){
-		fadeDir = dircetion;
+	public float BeginFade(int direction){
+		fadeDir = direction;
 		return (fadeSpeed);
 	}
 
